@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour {
 			// Coroutines started by string name must match the IEnumerator method names exactly.
 			StartCoroutine ("SpawnObstacle");
 			StartCoroutine ("SpawnPresent");
-			MainCamera.GetComponent<Drop> ().enabled = true;
+			MainCamera.GetComponent<Fall> ().enabled = true;
 			gearPlayer.GetComponent<OVR_RB_Player> ().m_speed = gearPlayerSpeed;
 			ScoreManager.GetComponent<ScoreManager> ().StartScoring ();
 			Wind.SetActive (true);

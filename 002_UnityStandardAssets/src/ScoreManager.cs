@@ -50,6 +50,7 @@ public class ScoreManager : MonoBehaviour {
 	}
 	
 	public void StartScoring (){
+		StartCoroutine ("Countdown");
 	}
 	
 	IEnumerator Countdown() {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A slower spin, read from GameManagerv2. With gameSpeed 20, for example, it turns 6 degrees per
+/// A slower spin, read from GameManagerv3. With gameSpeed 20, for example, it turns 6 degrees per
 /// second.
 /// </summary>
 public class rotate_in_R_testBig : MonoBehaviour {
@@ -15,7 +15,7 @@ public class rotate_in_R_testBig : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The fixed 0.3 factor is used here, so RandomNumber is not called.
-		this.transform.RotateAround (this.transform.position, Vector3.back, Time.deltaTime * (gameManager.GetComponent<GameManagerv2>().gameSpeed * 0.3f));
+		this.transform.RotateAround (this.transform.position, Vector3.back, Time.deltaTime * (gameManager.GetComponent<GameManagerv3>().gameSpeed * 0.3f));
 	}
 	
 	int RandomNumber()
