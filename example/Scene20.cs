@@ -25,7 +25,7 @@ public class Scene20
         return p;
     }
 
-    static GameObject Marker(string name, Vector3 position, Transform parent = null)
+    public static GameObject Marker(string name, Vector3 position, Transform parent = null)
     {
         var g = Make(name);
         g.transform.parent = parent;
