@@ -232,6 +232,12 @@ namespace UnityEngine
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static bool held, pressed, released;
 
+        internal static void Clear()
+        {
+            mouseButton = held = pressed = released = false;
+            axes.Clear();
+        }
+
         internal static void NextFrame()
         {
             pressed = mouseButton && !held;
