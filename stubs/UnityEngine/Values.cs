@@ -26,7 +26,12 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude * (a - b).magnitude < 9.99999944E-11f;
+        public static bool operator ==(Vector3 a, Vector3 b)
+        {
+            Vector3 d = a - b;
+            return d.x * d.x + d.y * d.y + d.z * d.z < 9.99999944E-11f;
+        }
+
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object other) => other is Vector3 v && v == this;
         public override int GetHashCode() => (x, y, z).GetHashCode();
