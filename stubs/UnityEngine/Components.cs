@@ -192,8 +192,8 @@ namespace UnityEngine
     public static class Physics
     {
         /// <summary>The colliders whose object lies within the sphere.</summary>
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => Engine.objects
-            .Where(o => o.inScene && o.activeInHierarchy && (o.transform.position - position).magnitude <= radius)
+        public static Collider[] OverlapSphere(Vector3 position, float radius) => GameObject.Active()
+            .Where(o => (o.transform.position - position).magnitude <= radius)
             .SelectMany(o => o.components.OfType<Collider>()).ToArray();
     }
 
