@@ -142,6 +142,16 @@ public class GameTests : EngineTest
         Assert.Equal(2, Sound(s.gameManager).played.Count(c => c == s.game.perkNoObstacles));
         Engine.Run(6);
         Assert.NotEmpty(GameObject.FindGameObjectsWithTag("obstacle"));
+
+        // A second perk within the window starts the 10 s again; spawning stays off when it is off.
+        s.game.obstacles = false;
+        Engine.Contact(s.player, Spawn(s.game._perkPrefabs[0]));
+        Engine.Run(5);
+        Engine.Contact(s.player, Spawn(s.game._perkPrefabs[0]));
+        Engine.Run(9.8);
+        Assert.Equal(Color.white, s.mainColour.GetColor("_EmissionColor"));
+        Engine.Run(6);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("obstacle"));
     }
 
     [Fact]
@@ -161,6 +171,16 @@ public class GameTests : EngineTest
         Assert.Equal(14, s.game.gameSpeed);
         Assert.Equal(10, s.game.cogSpeed);
         Assert.Equal(1, Sound(s.clock).pitch);
+
+        // A second perk during slow motion starts the 10 s again and keeps the speeds saved first.
+        Engine.Contact(s.player, Spawn(s.game._perkPrefabs[1]));
+        Engine.Run(5);
+        Engine.Contact(s.player, Spawn(s.game._perkPrefabs[1]));
+        Engine.Run(9.8);
+        Assert.Equal(20, s.game.gameSpeed);
+        Engine.Run(0.3);
+        Assert.Equal(14, s.game.gameSpeed);
+        Assert.Equal(10, s.game.cogSpeed);
     }
 
     [Fact]

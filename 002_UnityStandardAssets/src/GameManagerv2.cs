@@ -72,6 +72,8 @@ public class GameManagerv2 : MonoBehaviour {
 	private float currentObstMin;
 	private float currentObstMax;
 	private float currentSpeed;
+	private bool isNoObst;
+	private bool isSlowMo;
 
 
 
@@ -224,37 +226,49 @@ public class GameManagerv2 : MonoBehaviour {
 		/// Called by a perk. It disables obstacle spawning for about 10 seconds.
 		/// </summary>
 		public void noObstacles(){
+			StopCoroutine ("noObst");
 			StartCoroutine ("noObst");
 		}
 
 	IEnumerator noObst()
 	{
 		Debug.Log ("NO OBSTACLES");
-		currentObstMin = obstacleSpawnMin;
-		currentObstMax = obstacleSpawnMax;
+		if (isNoObst == false) {
+			currentObstMin = obstacleSpawnMin;
+			currentObstMax = obstacleSpawnMax;
+			isNoObst = true;
+		}
 		// The short wait comes before the override. An obstacle wait already in progress finishes
-		// normally. Only the next draw picks up the 1000-second window, and that wait then runs
-		// its full length even after restore.
+		// normally. Only the next draw picks up the 1000-second window; the restore restarts the
+		// spawn loop, so that wait ends with it.
 		yield return new WaitForSeconds(0.1f);
 		obstacleSpawnMin = 1000;
 		obstacleSpawnMax = 1000;
 		yield return new WaitForSeconds(10);
 		obstacleSpawnMin = currentObstMin;
 		obstacleSpawnMax = currentObstMax;
+		isNoObst = false;
+		StopCoroutine ("SpawnObstacle");
+		StartCoroutine ("SpawnObstacle");
 	}
 
 	public void slowMo(){
+		StopCoroutine ("sloMo");
 		StartCoroutine ("sloMo");
 	}
 
 	/// <summary>
 	/// Slow motion lasts 10.5 seconds in total: 0.5 s for the intro sound, 9.5 s at gameSpeed 20,
-	/// then 0.5 s for the outro before gameSpeed is restored.
+	/// then 0.5 s for the outro before gameSpeed is restored. A second perk starts it again and
+	/// keeps the speed saved by the first.
 	/// </summary>
 	IEnumerator sloMo()
 	{
 		Debug.Log ("SMOW MO");
-		currentSpeed = gameSpeed;
+		if (isSlowMo == false) {
+			currentSpeed = gameSpeed;
+			isSlowMo = true;
+		}
 		audio.PlayOneShot (slomo_In, 1f);
 		yield return new WaitForSeconds (0.5f);
 		// Lowering the pitch on the wind and clock sources makes the slowdown audible.
@@ -267,5 +281,6 @@ public class GameManagerv2 : MonoBehaviour {
 		wind.GetComponent<AudioSource> ().pitch = 1;
 		clock.GetComponent<AudioSource> ().pitch = 1;
 		gameSpeed = currentSpeed;
+		isSlowMo = false;
 	}
 }

@@ -91,6 +91,7 @@ public class GameManagerv3 : MonoBehaviour {
 	// SLOW MO
 	float currentSpeed;
 	float currentCogSpeed;
+	bool isSlowMo;
 
 	void Start () {
 		
@@ -299,14 +300,12 @@ public class GameManagerv3 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// GameOverV2 calls this every frame while it slows the game, so deadPlayer can run many times.
+	/// GameOverV2 calls this every frame while it slows the game; only the first call runs deadPlayer.
 	/// </summary>
 	public void dead () {
-		StartCoroutine("deadPlayer");
+		if(isDead == false){StartCoroutine("deadPlayer");}
 	}
 		IEnumerator deadPlayer () {
-			// Only the first call plays the impact sound. The rest of deadPlayer runs on every
-			// call.
 			if( isDead == false){
 				audio.PlayOneShot(impact, 1f);
 				isDead = true;
@@ -336,12 +335,13 @@ public class GameManagerv3 : MonoBehaviour {
 
 
 	public void noObstacles () {
+		StopCoroutine("noObst");
 		StartCoroutine("noObst");
 	}
 		/// <summary>
-		/// Stops obstacle spawning, destroys every object tagged "obstacle", and restarts spawning
-		/// 10 s later. The emission colour is set on the shared material, so all objects using it
-		/// change; LevelManager.Start puts it back to black.
+		/// Stops obstacle spawning, destroys every object tagged "obstacle", and restarts spawning,
+		/// if obstacles are on, 10 s after the last perk. The emission colour is set on the shared
+		/// material, so all objects using it change; LevelManager.Start puts it back to black.
 		/// </summary>
 		IEnumerator noObst (){
 			Debug.Log ("NO OBSTACLES");
@@ -357,22 +357,27 @@ public class GameManagerv3 : MonoBehaviour {
 			yield return new WaitForSeconds(10);
 			audio.PlayOneShot(perkNoObstacles, 1f);
 			mainColour.SetColor("_EmissionColor",   Color.black);
-			StartCoroutine("SpawnObstacle");
+			if(this.obstacles == true){StartCoroutine("SpawnObstacle");}
 		}
 	
 
 	public void slowMo () {
+		StopCoroutine("sloMo");
 		StartCoroutine("sloMo");
 	}
 
 		/// <summary>
 		/// Saves both speeds, runs at 20 for 10 s, then restores the saved values. Any speed-up
-		/// from tunnel triggers during those 10 s is discarded.
+		/// from tunnel triggers during those 10 s is discarded. A second perk starts the 10 s again
+		/// and keeps the speeds saved by the first.
 		/// </summary>
 		IEnumerator sloMo () {
 			Debug.Log ("SMOW MO");
-			currentSpeed = gameSpeed;
-			currentCogSpeed = cogSpeed;
+			if(isSlowMo == false){
+				currentSpeed = gameSpeed;
+				currentCogSpeed = cogSpeed;
+				isSlowMo = true;
+			}
 			audio.PlayOneShot(slomo_In, 1f);
 			clock.GetComponent<AudioSource>().pitch = 0.7f;
 			// AUDIO SLOW MO IN
@@ -387,6 +392,6 @@ public class GameManagerv3 : MonoBehaviour {
 			// AUDIO SLOW MO OUT
 			gameSpeed = currentSpeed;
 			cogSpeed = currentCogSpeed;
-			
+			isSlowMo = false;
 		}
 }
