@@ -306,10 +306,8 @@ public class GameManagerv3 : MonoBehaviour {
 		if(isDead == false){StartCoroutine("deadPlayer");}
 	}
 		IEnumerator deadPlayer () {
-			if( isDead == false){
-				audio.PlayOneShot(impact, 1f);
-				isDead = true;
-			}
+			audio.PlayOneShot(impact, 1f);
+			isDead = true;
 			RenderSettings.fogColor = Color.gray;
 			GameOverCopy.SetActive(true);
 			StartCoroutine("musicFade");
