@@ -53,16 +53,13 @@ public class DeathScript : MonoBehaviour {
 	{
 		System.Random rnd = new System.Random();
 		// The index is 0..Length-1. An empty array throws on indexing.
-		int randomClip = rnd.Next(0,santaAudios.Length); // creates a number between 0 and the length of the audio clip array
-		return randomClip;
+		return rnd.Next(0,santaAudios.Length); // creates a number between 0 and the length of the audio clip array
 		
 	}
 	int RandomNumberWoosh()
 	{
 		System.Random rnd = new System.Random();
-		int randomWoosh = rnd.Next(0,wooshAudios.Length); // creates a number between 0 and the length of the audio clip array
-		
-		return randomWoosh;
+		return rnd.Next(0,wooshAudios.Length); // creates a number between 0 and the length of the audio clip array
 		
 	}
 	

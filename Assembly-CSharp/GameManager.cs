@@ -232,16 +232,14 @@ public class GameManager : MonoBehaviour {
 		// System.Random has an exclusive upper bound, so the result is 0..Length-1. An empty
 		// prefab array gives 0, and indexing it then throws.
 		System.Random rnd = new System.Random();
-		int randomObstacle = rnd.Next(0,_obstaclePrefabs.Length); // creates a number between 0 and the length of the obstacle array
-		return randomObstacle;
+		return rnd.Next(0,_obstaclePrefabs.Length); // creates a number between 0 and the length of the obstacle array
 		
 	}
 
 	int RandomNumberPresent()
 	{
 		System.Random rnd = new System.Random();
-		int randomObstacle = rnd.Next(0,_presentPrefabs.Length); // creates a number between 0 and the length of the present array
-		return randomObstacle;
+		return rnd.Next(0,_presentPrefabs.Length); // creates a number between 0 and the length of the present array
 		
 	}
 	//SPAWN OBSTACLES

@@ -152,9 +152,7 @@ public class GameManagerv2 : MonoBehaviour {
 	int RandomNumberTunnel()
 	{
 		System.Random rnd = new System.Random();
-		int randomTunnel = rnd.Next(0,_tunnelPrefabs.Length); // creates a number between 0 and the length of the tunnel array
-		
-		return randomTunnel;
+		return rnd.Next(0,_tunnelPrefabs.Length); // creates a number between 0 and the length of the tunnel array
 		
 	}
 
@@ -162,9 +160,7 @@ public class GameManagerv2 : MonoBehaviour {
 	int RandomNumberObstacle()
 	{
 		System.Random rnd = new System.Random();
-		int randomObstacle = rnd.Next(0,_obstaclePrefabs.Length); // creates a number between 0 and the length of the obstacle array
-
-		return randomObstacle;
+		return rnd.Next(0,_obstaclePrefabs.Length); // creates a number between 0 and the length of the obstacle array
 		
 	}
 
@@ -172,9 +168,7 @@ public class GameManagerv2 : MonoBehaviour {
 	int RandomNumbercollectible()
 	{
 		System.Random rnd = new System.Random();
-		int randomcollectible = rnd.Next(0,_collectiblePrefabs.Length); // creates a number between 0 and the length of the collectible array
-		
-		return randomcollectible;
+		return rnd.Next(0,_collectiblePrefabs.Length); // creates a number between 0 and the length of the collectible array
 		
 	}
 
@@ -183,9 +177,7 @@ public class GameManagerv2 : MonoBehaviour {
 	{
 		System.Random rnd = new System.Random();
 		// The upper bound is exclusive, and an empty array makes the index throw.
-		int randomPerk = rnd.Next(0,_perkPrefabs.Length); // creates a number between 0 and the length of the perk array
-		
-		return randomPerk;
+		return rnd.Next(0,_perkPrefabs.Length); // creates a number between 0 and the length of the perk array
 		
 	}
 

@@ -20,9 +20,7 @@ public class SantaVO_end : MonoBehaviour {
 	{
 		System.Random rnd = new System.Random();
 		// The index is 0..Length-1. An empty clip array makes the lookup throw.
-		int randomScreech = rnd.Next(0,santaAudios.Length); // creates a number between 0 and the length of the audio clip array
-		
-		return randomScreech;
+		return rnd.Next(0,santaAudios.Length); // creates a number between 0 and the length of the audio clip array
 		
 	}
 

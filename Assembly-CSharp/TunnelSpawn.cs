@@ -36,9 +36,7 @@ public class TunnelSpawn : MonoBehaviour {
 	{
 		System.Random rnd = new System.Random();
 		// The bound is exclusive, giving 0..Length-1. An empty array throws on indexing.
-		int randomTunnel = rnd.Next(0,_tunnelPrefabs.Length); // creates a number between 0 and the length of the tunnel array
-		
-		return randomTunnel;
+		return rnd.Next(0,_tunnelPrefabs.Length); // creates a number between 0 and the length of the tunnel array
 		
 	}
 }

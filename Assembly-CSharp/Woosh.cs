@@ -29,9 +29,7 @@ public class Woosh : MonoBehaviour {
 	int RandomNumberTunnel()
 	{
 		System.Random rnd = new System.Random();
-		int randomWoosh = rnd.Next(0,wooshAudios.Length); // creates a number between 0 and the length of the audio clip array
-		
-		return randomWoosh;
+		return rnd.Next(0,wooshAudios.Length); // creates a number between 0 and the length of the audio clip array
 		
 	}
 

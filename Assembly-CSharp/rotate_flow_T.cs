@@ -24,9 +24,7 @@ public class rotate_flow_T : MonoBehaviour {
 		System.Random rnd = new System.Random();
 		
 		
-		int randomObstacle = rnd.Next(1,2); // always returns 1
-		
-		return randomObstacle;
+		return rnd.Next(1,2); // always returns 1
 		
 	}
 }

@@ -22,9 +22,7 @@ public class rotate_in_R : MonoBehaviour {
 		System.Random rnd = new System.Random();
 		
 		
-		int randomObstacle = rnd.Next(1,2); // always returns 1
-		
-		return randomObstacle;
+		return rnd.Next(1,2); // always returns 1
 		
 	}
 }
