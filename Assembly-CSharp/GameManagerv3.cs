@@ -191,8 +191,8 @@ public class GameManagerv3 : MonoBehaviour {
 		if(level1 == true){
 		if(firstTunnel1 == true){ firstTunnel1 = false; 	firstTunnel2 = true;
 			// doors
-			GameObject firstTunnelPrefab = Instantiate(_doorPrefab) as GameObject;
-			firstTunnelPrefab.transform.position = spawnPosition + new Vector3(0,0,-150); 
+			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150); 
 		}
 			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL1[RandomNumberTunnelL1()]) as GameObject;
 			tunnelPrefab.transform.position = spawnPosition;
@@ -200,8 +200,8 @@ public class GameManagerv3 : MonoBehaviour {
 		if(level2 == true){
 		if(firstTunnel2 == true ){ firstTunnel2 = false; 	firstTunnel3 = true;
 			// doors
-			GameObject firstTunnelPrefab = Instantiate(_doorPrefab) as GameObject;
-			firstTunnelPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
+			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
 		}
 			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL2[RandomNumberTunnelL2()]) as GameObject;
 			tunnelPrefab.transform.position = spawnPosition;
@@ -209,16 +209,16 @@ public class GameManagerv3 : MonoBehaviour {
 		if(level3 == true){
 		if(firstTunnel3 == true){ firstTunnel3 = false; 	firstTunnel4 = true;
 			// doors
-			GameObject firstTunnelPrefab = Instantiate(_doorPrefab) as GameObject;
-			firstTunnelPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
+			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
 		}
 			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL3[RandomNumberTunnelL3()]) as GameObject;
 			tunnelPrefab.transform.position = spawnPosition;
 		}
 		if(level4 == true){
 		if(firstTunnel4 == true){ firstTunnel4 = false; 	firstTunnel1 = true;
-			GameObject firstTunnelPrefab = Instantiate(_doorPrefab) as GameObject;
-			firstTunnelPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
+			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
 		}
 			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL4[RandomNumberTunnelL4()]) as GameObject;
 			tunnelPrefab.transform.position = spawnPosition;

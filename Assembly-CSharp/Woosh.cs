@@ -18,7 +18,7 @@ public class Woosh : MonoBehaviour {
 	{
 			if (col.tag == "Player") {
 				// PlayOneShot lets clips overlap instead of cutting each other off.
-				audio1.PlayOneShot (wooshAudios [RandomNumberTunnel ()], 1f);
+				audio1.PlayOneShot (wooshAudios [RandomNumberWoosh ()], 1f);
 			}
 		
 
@@ -26,7 +26,7 @@ public class Woosh : MonoBehaviour {
 	}
 
 	//WOOSH RANDOMIZER
-	int RandomNumberTunnel()
+	int RandomNumberWoosh()
 	{
 		System.Random rnd = new System.Random();
 		return rnd.Next(0,wooshAudios.Length); // creates a number between 0 and the length of the audio clip array
