@@ -212,7 +212,7 @@ public class GameManager : MonoBehaviour {
 		// Only the coroutine's own draw decides the wait. This assignment is overwritten there
 		// before it is ever used.
 		obstacleSpawntime = Random.Range(obstacleSpawnMin,obstacleSpawnMax);
-		GameObject obstacle = Instantiate(_obstaclePrefabs[RandomNumberObstacle()]) as GameObject;
+		GameObject obstacle = Instantiate(_obstaclePrefabs[RandomNumberObstacle()]);
 		obstacle.transform.position = obstaclePosition;
 		// Random.Range with int arguments excludes the maximum, so the yaw is 0–359 degrees.
 		obstacle.transform.localEulerAngles = new Vector3 (0, Random.Range (0, 360), 0);
@@ -221,7 +221,7 @@ public class GameManager : MonoBehaviour {
 	private void CreatePresentPrefab()
 	{
 
-		GameObject present = Instantiate(_presentPrefabs[RandomNumberPresent()]) as GameObject;
+		GameObject present = Instantiate(_presentPrefabs[RandomNumberPresent()]);
 		present.transform.position = obstaclePosition;
 		// The int ranges give x and z from 0 to 9. The y value is kept from obstaclePosition.
 		present.transform.position = new Vector3 (Random.Range (0, 10), present.transform.position.y, Random.Range (0, 10));

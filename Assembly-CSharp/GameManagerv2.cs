@@ -119,14 +119,14 @@ public class GameManagerv2 : MonoBehaviour {
 	//CREATE NEW TUNNEL
 	private void CreateTunnelPrefab()
 	{
-		GameObject tunnel = Instantiate(_tunnelPrefabs[RandomNumberTunnel()]) as GameObject;
+		GameObject tunnel = Instantiate(_tunnelPrefabs[RandomNumberTunnel()]);
 		tunnel.transform.position = spawnPosition;
 	}
 
 	//CREATE NEW OBSTACLE
 	private void CreateObstaclePrefab()
 	{
-		GameObject obstacle = Instantiate(_obstaclePrefabs[RandomNumberObstacle()]) as GameObject;
+		GameObject obstacle = Instantiate(_obstaclePrefabs[RandomNumberObstacle()]);
 		obstacle.transform.position = spawnPosition;
 		obstacle.transform.localEulerAngles = new Vector3 (0, Random.Range (0, 360), 0);
 	}
@@ -134,7 +134,7 @@ public class GameManagerv2 : MonoBehaviour {
 	private void CreatecollectiblePrefab()
 	{
 
-		GameObject collectible = Instantiate(_collectiblePrefabs[RandomNumbercollectible()]) as GameObject;
+		GameObject collectible = Instantiate(_collectiblePrefabs[RandomNumbercollectible()]);
 		collectible.transform.position = spawnPosition;
 		// Only z is kept from spawnPosition. x and y are random integers from 0 to 9.
 		collectible.transform.position = new Vector3 (Random.Range (0, 10), Random.Range (0, 10), collectible.transform.position.z);
@@ -143,7 +143,7 @@ public class GameManagerv2 : MonoBehaviour {
 	private void CreatePerkPrefab()
 	{
 
-		GameObject perk = Instantiate(_perkPrefabs[RandomNumberPerk()]) as GameObject;
+		GameObject perk = Instantiate(_perkPrefabs[RandomNumberPerk()]);
 		perk.transform.position = spawnPosition;
 		perk.transform.position = new Vector3 (Random.Range (0, 10), Random.Range (0, 10), perk.transform.position.z);
 	}

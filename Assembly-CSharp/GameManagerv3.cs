@@ -191,36 +191,36 @@ public class GameManagerv3 : MonoBehaviour {
 		if(level1 == true){
 		if(firstTunnel1 == true){ firstTunnel1 = false; 	firstTunnel2 = true;
 			// doors
-			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			GameObject doorPrefab = Instantiate(_doorPrefab);
 			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150); 
 		}
-			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL1[RandomNumberTunnelL1()]) as GameObject;
+			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL1[RandomNumberTunnelL1()]);
 			tunnelPrefab.transform.position = spawnPosition;
 		}
 		if(level2 == true){
 		if(firstTunnel2 == true ){ firstTunnel2 = false; 	firstTunnel3 = true;
 			// doors
-			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			GameObject doorPrefab = Instantiate(_doorPrefab);
 			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
 		}
-			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL2[RandomNumberTunnelL2()]) as GameObject;
+			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL2[RandomNumberTunnelL2()]);
 			tunnelPrefab.transform.position = spawnPosition;
 		}
 		if(level3 == true){
 		if(firstTunnel3 == true){ firstTunnel3 = false; 	firstTunnel4 = true;
 			// doors
-			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			GameObject doorPrefab = Instantiate(_doorPrefab);
 			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
 		}
-			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL3[RandomNumberTunnelL3()]) as GameObject;
+			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL3[RandomNumberTunnelL3()]);
 			tunnelPrefab.transform.position = spawnPosition;
 		}
 		if(level4 == true){
 		if(firstTunnel4 == true){ firstTunnel4 = false; 	firstTunnel1 = true;
-			GameObject doorPrefab = Instantiate(_doorPrefab) as GameObject;
+			GameObject doorPrefab = Instantiate(_doorPrefab);
 			doorPrefab.transform.position = spawnPosition + new Vector3(0,0,-150);  
 		}
-			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL4[RandomNumberTunnelL4()]) as GameObject;
+			GameObject tunnelPrefab = Instantiate(_tunnelPrefabsL4[RandomNumberTunnelL4()]);
 			tunnelPrefab.transform.position = spawnPosition;
 		}
 	}
@@ -228,18 +228,18 @@ public class GameManagerv3 : MonoBehaviour {
 	void CreateObstaclePrefab () {
 		// z comes from spawnPosition; the integer Random.Range excludes its max, so x and y fall
 		// in -20..19. Collectibles use 0..9 and perks use -10..9.
-		GameObject obstaclePrefab = Instantiate(_obstaclePrefabs[RandomNumberObstacle()]) as GameObject;
+		GameObject obstaclePrefab = Instantiate(_obstaclePrefabs[RandomNumberObstacle()]);
 		obstaclePrefab.transform.position = spawnPosition;
 		obstaclePrefab.transform.position = new Vector3(Random.Range(-20, 20), Random.Range(-20, 20), obstaclePrefab.transform.position.z);// sets the position of the obstacle/collectible
 	}
 
 	void CreatecollectiblePrefab () {
-		GameObject collectiblePrefab = Instantiate(_collectiblePrefabs[RandomNumbercollectible()]) as GameObject;
+		GameObject collectiblePrefab = Instantiate(_collectiblePrefabs[RandomNumbercollectible()]);
 		collectiblePrefab.transform.position = spawnPosition;
 		collectiblePrefab.transform.position = new Vector3(Random.Range(0, 10), Random.Range(0, 10), collectiblePrefab.transform.position.z);// sets the position of the obstacle/collectible
 	}
 	void CreatePerkPrefab () {
-		GameObject perkPrefab = Instantiate(_perkPrefabs[RandomNumberPerk()]) as GameObject;
+		GameObject perkPrefab = Instantiate(_perkPrefabs[RandomNumberPerk()]);
 		perkPrefab.transform.position = spawnPosition;
 		perkPrefab.transform.position = new Vector3(Random.Range(-10, 10), Random.Range(-10, 10), perkPrefab.transform.position.z);// sets the position of the obstacle/collectible
 	}

@@ -27,7 +27,7 @@ public class TunnelSpawn : MonoBehaviour {
 	//CREATE NEW TUNNEL
 	private void CreateTunnelPrefab()
 	{
-		GameObject tunnel = Instantiate(_tunnelPrefabs[RandomNumberTunnel()]) as GameObject;
+		GameObject tunnel = Instantiate(_tunnelPrefabs[RandomNumberTunnel()]);
 		// Every tunnel spawns at the same fixed world point and then moves away on its own.
 		tunnel.transform.position = tunnelPosition;
 	}
