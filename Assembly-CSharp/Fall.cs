@@ -1,10 +1,12 @@
 using System;
+using UnityEngine;
+
 [Serializable]
-public partial class Fall : UnityEngine.MonoBehaviour {
+public partial class Fall : MonoBehaviour {
 	public Fall() {
 		segmentPrefabCount = 10;//count of prefabs in each segment
 		pieceLength = 20;//length of each prefab
-		startPositionOffset = new UnityEngine.Vector3(0, 0, 0);
+		startPositionOffset = Vector3.zero;
 	}
 
 	public virtual void Start() {
@@ -21,8 +23,8 @@ public partial class Fall : UnityEngine.MonoBehaviour {
 	public virtual void CreatePiece() {
 		// pieceNumber is never reset, so each row continues from the last: with 20 length, row two
 		// starts at z=200.
-		var positionOfObj = startPositionOffset + UnityEngine.Vector3.forward * (pieceNumber * pieceLength);
-		UnityEngine.Object.Instantiate(prefab, positionOfObj, UnityEngine.Quaternion.identity);
+		var positionOfObj = startPositionOffset + Vector3.forward * (pieceNumber * pieceLength);
+		Instantiate(prefab, positionOfObj, Quaternion.identity);
 		pieceNumber++;
     }
 }

@@ -1,11 +1,13 @@
 using System;
+using UnityEngine;
+
 [Serializable]
-public class door : UnityEngine.MonoBehaviour {
-	public virtual void OnTriggerEnter(UnityEngine.Collider obj) {
+public class door : MonoBehaviour {
+	public virtual void OnTriggerEnter(Collider obj) {
 		if (obj.tag == "Player") {
 			// Looks up one door by tag each time, not this trigger's own object.
-			var doorObj = UnityEngine.GameObject.FindWithTag("SF_Door");
-			doorObj.GetComponent<UnityEngine.Animation>().Play("open");
+			var doorObj = GameObject.FindWithTag("SF_Door");
+			doorObj.GetComponent<Animation>().Play("open");
 		}
 
 	}
@@ -13,10 +15,10 @@ public class door : UnityEngine.MonoBehaviour {
 	/// <summary>
 	/// Leaving the zone plays "close" even if "open" is mid-animation.
 	/// </summary>
-	public virtual void OnTriggerExit(UnityEngine.Collider obj) {
+	public virtual void OnTriggerExit(Collider obj) {
 		if (obj.tag == "Player") {
-			var doorObj = UnityEngine.GameObject.FindWithTag("SF_Door");
-			doorObj.GetComponent<UnityEngine.Animation>().Play("close");
+			var doorObj = GameObject.FindWithTag("SF_Door");
+			doorObj.GetComponent<Animation>().Play("close");
 		}
 	}
 }
